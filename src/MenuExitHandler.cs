@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class MenuExitHandler : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    void OnMouseDown()
+    {
+        if (Application.loadedLevel == 0)
+            GameObject.FindGameObjectWithTag("MainCamera").GetComponent<mainMenuScript>().callExitDialog();
+        if (Application.loadedLevel == 1)
+            GameObject.FindGameObjectWithTag("Player").GetComponent<gameplayTextures>().askIfSureToExit();
+        if (Application.loadedLevel == 3)
+            GameObject.FindGameObjectWithTag("MainCamera").GetComponent<FinishSceneController>().askIfSureToExit();
+    }
+}
