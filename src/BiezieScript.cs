@@ -40,7 +40,7 @@ public class BiezieScript : MonoBehaviour
 		// Second derivative of getPos, used as curvature or acceleration along t.
 		return 6*((1-t)*massNodesBiezie[0].position+
 				  (3*t-2)*massNodesBiezie[1].position+
-				  (1-2*t)*massNodesBiezie[2].position+
+				  (1-3*t)*massNodesBiezie[2].position+
 				  t*massNodesBiezie[3].position);
 	}
 		

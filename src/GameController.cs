@@ -96,7 +96,8 @@ public class GameController : MonoBehaviour {
     }
     /// <summary>
     /// On exit the app quits instead of loading a scene, so appIsExiting must be set before showing
-    /// the ad. Otherwise a new ad is requested while Volobo is on and scene 1 is loaded.
+    /// the ad. Otherwise a new ad is requested while Volobo is on and the bonus screen, scene 2, is
+    /// loaded, as LevelChanger does when no ad shows.
     /// </summary>
     public static void HandleAdClosed(object sender, EventArgs args){
         if(appIsExiting){
@@ -106,7 +107,7 @@ public class GameController : MonoBehaviour {
             if(Volobo){
                 createNewInterstitialRequest();
             }
-            Application.LoadLevel(1);
+            Application.LoadLevel(2);
         }
     }
     public static void HandleAdLoaded(object sender, EventArgs args){}
@@ -202,6 +203,11 @@ public class GameController : MonoBehaviour {
     }
 
 	void Update(){}
+
+    void OnApplicationQuit(){
+        callType = 7;
+        playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(runOnUiThread));
+    }
 
 	void Awake() {
 		DontDestroyOnLoad (transform.gameObject); // don't destroy this object when  levels change

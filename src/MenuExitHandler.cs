@@ -19,6 +19,6 @@ public class MenuExitHandler : MonoBehaviour {
         if (Application.loadedLevel == 1)
             GameObject.FindGameObjectWithTag("Player").GetComponent<gameplayTextures>().askIfSureToExit();
         if (Application.loadedLevel == 3)
-            GameObject.FindGameObjectWithTag("MainCamera").GetComponent<FinishSceneController>().askIfSureToExit();
+            GameObject.FindGameObjectWithTag("MainCamera").GetComponent<NewControllerForFinishScene>().askIfSureToExit();
     }
 }

@@ -19,7 +19,7 @@ public class MenuLeaderboardHandler : MonoBehaviour {
         if (Application.loadedLevel == 1)
             GameObject.FindGameObjectWithTag("Player").GetComponent<gameplayTextures>().shareButtonRun();
         if (Application.loadedLevel == 3)
-            GameObject.FindGameObjectWithTag("MainCamera").GetComponent<FinishSceneController>().shareButtonRun();
+            GameObject.FindGameObjectWithTag("MainCamera").GetComponent<NewControllerForFinishScene>().shareButtonRun();
 
     }
 }

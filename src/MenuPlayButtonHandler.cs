@@ -16,6 +16,6 @@ public class MenuPlayButtonHandler : MonoBehaviour {
         if (Application.loadedLevel == 1)
             GameObject.FindGameObjectWithTag("Player").GetComponent<gameplayTextures>().continueButtRun();
         if (Application.loadedLevel == 3)
-            GameObject.FindGameObjectWithTag("MainCamera").GetComponent<FinishSceneController>().restartButtonRun();
+            GameObject.FindGameObjectWithTag("MainCamera").GetComponent<NewControllerForFinishScene>().restartButtonRun();
     }
 }

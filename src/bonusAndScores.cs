@@ -79,8 +79,8 @@ public class bonusAndScores : MonoBehaviour
 		GUI.Box (reachedLevelRect, LanguageManager.GetText("reachedlevel") + " " + GameController.level.ToString(), StyleForRightText);
 		// Bonus is level times 100, so level 7 shows 700.
 		GUI.Box (bonusRect, LanguageManager.GetText("bonus") + " " + (GameController.level * 100).ToString(), StyleForRightText);
-		// Extra-life notice appears only when fewer than one man remains on the scene.
-		if(GameController.mansOnScene < 1){
+		// Extra-life notice appears only when LevelChanger granted a life for this level.
+		if(GameController.extraLife){
 			GUI.Box (extraRect, LanguageManager.GetText("extralife"), StyleForCenteredText);
 		}
 		if (GameController.level != 1) {

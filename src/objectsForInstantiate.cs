@@ -212,6 +212,7 @@ public class objectsForInstantiate : MonoBehaviour {
 	/// </summary>
 	public void InstantiateObjects(int IDlevel) {
 
+		choiceRegimeOfInstantiate (IDlevel);
 		countAllObstaclesFunc (IDlevel);
 		countVeryPetitePlantsFunc (IDlevel);
 		countStonesFunc (IDlevel);
@@ -254,7 +255,7 @@ public class objectsForInstantiate : MonoBehaviour {
 		//[6; 25] - и тот и тот
 		if( (IDlevel > 5) && (IDlevel <= 25) ) {
 
-			isSecondRegimeInst =  (Random.Range(0, 1) == 0) ? false : true;
+			isSecondRegimeInst =  (Random.Range(0, 2) == 0) ? false : true;
 
 		}
 
