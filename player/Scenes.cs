@@ -158,6 +158,7 @@ public static class Scenes
 		textures.goBackTex = new[] { Tex("back"), Tex("backPressed"), Tex("backFrame") };
 		textures.bearAnim = new[] { Tex("bear0"), Tex("bear1"), Tex("bear2"), Tex("bear3") };
 		textures.circleForArrows = Tex("stick");
+		textures.polzunokRect = new Rect(0, 0, Screen.width / 12, Screen.width / 12);
 		textures.Rpolz = Screen.width / 16f;
 
 		hunter.AddComponent<PlayerGUIControl>();
