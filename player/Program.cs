@@ -66,7 +66,15 @@ public static class Program
 					Engine.Key(KeyCode.Escape);
 					break;
 				case "answer":
-					if (!com.gardero.dialogboxforunity.Dialog.answer(line.Substring(line.IndexOf(' ') + 1))) return "no open dialog has that button";
+					// A dialog opened from a worker thread (the rate dialog) may take a moment to show.
+					string button = line.Substring(line.IndexOf(' ') + 1);
+					bool answered = com.gardero.dialogboxforunity.Dialog.answer(button);
+					for (int tries = 0; !answered && tries < 20; tries++)
+					{
+						System.Threading.Thread.Sleep(50);
+						answered = com.gardero.dialogboxforunity.Dialog.answer(button);
+					}
+					if (!answered) return "no open dialog has that button";
 					break;
 				case "screen":
 					PrintScreen();
