@@ -63,11 +63,6 @@ namespace GooglePlayGames
             {
                 client.Authenticate(callback);
             }
-
-            public bool authenticated
-            {
-                get { return client.IsAuthenticated(); }
-            }
         }
     }
 }

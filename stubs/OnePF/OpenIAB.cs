@@ -1,7 +1,7 @@
-// Stand-in for OnePF.OpenIAB, the OpenIAB in-app billing plugin, on a device whose only store is
+// Stand-in for OnePF.OpenIAB, the OpenIAB in-app billing plugin, on a device whose store is
 // Google Play. The user's purchases are the SKUs in ownedSkus, which starts EMPTY: the game
 // answers unpaid. Nothing here or in the game adds to it; only test code may, to stand for a user
-// who has bought the product.
+// who has bought the product. The events are raised at once, inside each call.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,26 +17,12 @@ namespace OnePF
         /// </summary>
         public static readonly ISet<string> ownedSkus = new HashSet<string>();
 
-        private static bool billingReady;
-
-        /// <summary>
-        /// Connects to the store: billing is supported when the options allow Google Play (or name
-        /// no stores).
-        /// </summary>
         public static void init(Options options)
         {
-            bool googleAllowed = options == null || options.availableStoreNames == null
-                || options.availableStoreNames.Length == 0
-                || System.Array.IndexOf(options.availableStoreNames, OpenIAB_Android.STORE_GOOGLE) >= 0;
-            billingReady = googleAllowed;
-            if (googleAllowed)
+            Debug.Log("OpenIAB: billing supported by " + OpenIAB_Android.STORE_GOOGLE);
+            if (OpenIABEventManager.billingSupportedEvent != null)
             {
-                Debug.Log("OpenIAB: billing supported by " + OpenIAB_Android.STORE_GOOGLE);
-                OpenIABEventManager.RaiseBillingSupported();
-            }
-            else
-            {
-                OpenIABEventManager.RaiseBillingNotSupported("no available store");
+                OpenIABEventManager.billingSupportedEvent();
             }
         }
 
@@ -45,23 +31,18 @@ namespace OnePF
         /// </summary>
         public static void queryInventory(string[] skus)
         {
-            if (!billingReady)
-            {
-                OpenIABEventManager.RaiseQueryInventoryFailed("billing is not set up");
-                return;
-            }
             List<Purchase> owned = new List<Purchase>();
-            if (skus != null)
+            foreach (string sku in skus)
             {
-                foreach (string sku in skus)
+                if (ownedSkus.Contains(sku))
                 {
-                    if (IsOwned(sku))
-                    {
-                        owned.Add(new Purchase(sku, ""));
-                    }
+                    owned.Add(new Purchase(sku, ""));
                 }
             }
-            OpenIABEventManager.RaiseQueryInventorySucceeded(new Inventory(owned));
+            if (OpenIABEventManager.queryInventorySucceededEvent != null)
+            {
+                OpenIABEventManager.queryInventorySucceededEvent(new Inventory(owned));
+            }
         }
 
         /// <summary>
@@ -69,21 +50,21 @@ namespace OnePF
         /// </summary>
         public static void purchaseProduct(string sku, string developerPayload)
         {
-            if (!billingReady)
-            {
-                Engine.Print("store: purchase of " + sku + " failed: billing is not set up");
-                OpenIABEventManager.RaisePurchaseFailed(PurchaseNotCompleted, "billing is not set up");
-                return;
-            }
-            if (!IsOwned(sku))
+            if (!ownedSkus.Contains(sku))
             {
                 string message = "purchase of " + sku + " was not completed";
                 Engine.Print("store: " + message);
-                OpenIABEventManager.RaisePurchaseFailed(PurchaseNotCompleted, message);
+                if (OpenIABEventManager.purchaseFailedEvent != null)
+                {
+                    OpenIABEventManager.purchaseFailedEvent(PurchaseNotCompleted, message);
+                }
                 return;
             }
             Engine.Print("store: purchased " + sku);
-            OpenIABEventManager.RaisePurchaseSucceeded(new Purchase(sku, developerPayload));
+            if (OpenIABEventManager.purchaseSucceededEvent != null)
+            {
+                OpenIABEventManager.purchaseSucceededEvent(new Purchase(sku, developerPayload));
+            }
         }
 
         /// <summary>
@@ -91,18 +72,6 @@ namespace OnePF
         /// </summary>
         public static void restoreTransactions()
         {
-        }
-
-        private static bool IsOwned(string sku)
-        {
-            if (sku == null)
-            {
-                return false;
-            }
-            lock (ownedSkus)
-            {
-                return ownedSkus.Contains(sku);
-            }
         }
     }
 }

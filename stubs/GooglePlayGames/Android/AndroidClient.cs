@@ -31,14 +31,6 @@ namespace GooglePlayGames.Android
             }
         }
 
-        public bool IsAuthenticated()
-        {
-            lock (gate)
-            {
-                return signedIn;
-            }
-        }
-
         public void SubmitScore(string leaderboardId, long score, Action<bool> callback)
         {
             bool accepted;

@@ -16,12 +16,6 @@ namespace GooglePlayGames.BasicApi
             }
         }
 
-        public bool IsAuthenticated()
-        {
-            Debug.Log("DummyClient.IsAuthenticated: false");
-            return false;
-        }
-
         public void SubmitScore(string leaderboardId, long score, Action<bool> callback)
         {
             Debug.Log("DummyClient.SubmitScore " + leaderboardId + " " + score + ": not submitted");

@@ -1,6 +1,6 @@
 // Stand-in for GooglePlayGames.BasicApi.IPlayGamesClient, the Play Games plugin's client
-// interface, with just what PlayGamesPlatform calls: sign in, ask whether signed in, submit a
-// score and show a leaderboard.
+// interface, with just what PlayGamesPlatform calls: sign in, submit a score and show a
+// leaderboard.
 using System;
 
 namespace GooglePlayGames.BasicApi
@@ -8,8 +8,6 @@ namespace GooglePlayGames.BasicApi
     public interface IPlayGamesClient
     {
         void Authenticate(Action<bool> callback);
-
-        bool IsAuthenticated();
 
         void SubmitScore(string leaderboardId, long score, Action<bool> callback);
 
