@@ -24,10 +24,12 @@ namespace GooglePlayGames
 
         /// <summary>
         /// Makes the one platform of this run (created on first use) Social.Active and returns it.
+        /// A run starts with Social.Active null (Engine.Reset), so a new run gets a new platform
+        /// with nobody signed in and no scores.
         /// </summary>
         public static PlayGamesPlatform Activate()
         {
-            if (instance == null)
+            if (instance == null || Social.Active == null)
             {
                 instance = new PlayGamesPlatform(PlayGamesClientFactory.GetPlatformPlayGamesClient());
             }
