@@ -50,8 +50,10 @@ namespace UnityEngine
         public static void RegisterScene(int index, Action build) { scenes[index] = build; }
 
         // Forgets every object, the time, the input and what is queued; the registered scenes stay.
+        // The objects go as at the end of a run (OnDisable), so none stays subscribed to static events.
         public static void Reset()
         {
+            foreach (GameObject go in objects.ToArray()) DestroyNow(go);
             objects.Clear();
             destroyQueue.Clear();
             lock (messageQueue) messageQueue.Clear();
