@@ -65,11 +65,6 @@ namespace GooglePlayGames
             {
                 client.Authenticate(callback);
             }
-
-            public bool authenticated
-            {
-                get { return client.IsAuthenticated(); }
-            }
         }
     }
 }
