@@ -36,12 +36,6 @@ public abstract class PlayTest : GameTest
 		Rect r = Engine.Gui.Last(g => g.text == text).rect;
 		return (int)r.center.x + " " + (int)(Screen.height - r.center.y);
 	}
-
-	protected void ClickExitAndWaitForDialog()
-	{
-		Do("click " + At("ExitButton"));
-		Until(() => NativeDialog.openDialog != null);
-	}
 }
 
 public class MenuTests : PlayTest
@@ -130,11 +124,9 @@ public class MenuTests : PlayTest
 	{
 		StartGame();
 		Do("frames 2");
-		ClickExitAndWaitForDialog();
-		Do("answer cancel", "frames 1");
+		Do("click " + At("ExitButton"), "answer cancel", "frames 1");
 		Assert.False(Engine.HasQuit);
-		ClickExitAndWaitForDialog();
-		Do("answer exit", "frames 1");
+		Do("click " + At("ExitButton"), "answer exit", "frames 1");
 		Assert.True(Engine.HasQuit);
 		int ad = Printed.IndexOf("ad: interstitial YOUR_INTERSTITIAL_AD_UNIT_ID shown");
 		Assert.InRange(ad, 0, Printed.IndexOf("\nquit"));
@@ -154,8 +146,7 @@ public class MenuTests : PlayTest
 		OnePF.OpenIAB.ownedSkus.Clear();
 		Relaunch();
 		Assert.False(GameController.Volobo);
-		ClickExitAndWaitForDialog();
-		Do("answer exit", "frames 1");
+		Do("click " + At("ExitButton"), "answer exit", "frames 1");
 		Assert.True(Engine.HasQuit);
 		Assert.DoesNotContain("ad: ", Printed);
 	}
@@ -165,8 +156,7 @@ public class MenuTests : PlayTest
 	{
 		StartGame();
 		Do("frames 2", "click " + At("SoundButton"));
-		ClickExitAndWaitForDialog();
-		Do("answer rate", "frames 1");
+		Do("click " + At("ExitButton"), "answer rate", "frames 1");
 		Assert.False(Engine.HasQuit);
 		Relaunch();
 		Assert.False(GameController.soundOn);
