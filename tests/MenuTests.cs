@@ -129,7 +129,9 @@ public class MenuTests : PlayTest
 		Do("click " + At("ExitButton"), "answer exit", "frames 1");
 		Assert.True(Engine.HasQuit);
 		int ad = Printed.IndexOf("ad: interstitial YOUR_INTERSTITIAL_AD_UNIT_ID shown");
-		Assert.InRange(ad, 0, Printed.IndexOf("\nquit"));
+		int end = Printed.IndexOf("analytics: onEndSession");
+		Assert.InRange(ad, 0, end);
+		Assert.InRange(end, ad, Printed.IndexOf("\nquit"));
 		Assert.True(File.Exists(Application.persistentDataPath + "/savedGame.gd"));
 	}
 

@@ -186,16 +186,6 @@ public class RulesTests : GameTest
 	}
 
 	[Fact]
-	public void ExitAfterTheAdQuitsAndEndsTheAnalyticsSession()
-	{
-		SaveLoad.savedGame.gameHasBeenRated = true;
-		Do("click " + At("ExitButton"), "answer Yes", "frames 1");
-		Assert.True(Engine.HasQuit);
-		Assert.InRange(Printed.IndexOf("ad: interstitial"), 0, Printed.IndexOf("analytics: onEndSession"));
-		Assert.EndsWith("quit", Printed.Trim());
-	}
-
-	[Fact]
 	public void NewRunResetsEveryPerRunField()
 	{
 		GameController.level = 7;
