@@ -682,6 +682,7 @@ public class gameplayTextures : MonoBehaviour
         this.buttClick.Play();
         SaveLoad.savedGame.soundOn = GameController.soundOn;
         SaveLoad.Save();
+        gameplayTextures.pauseButtonPressed = false;
         GunFireLine.clearStaticValues();
         GameController.setDefaultValues();
         Application.LoadLevel(0);

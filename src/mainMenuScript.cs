@@ -14,8 +14,7 @@ public class mainMenuScript : MonoBehaviour {
 
 	/// <summary>
 	/// Picks the action of the runnable posted to the UI thread, read when it runs: 0 rate dialog,
-	/// 1 show progress, 2 hide progress (Connection, and Start after an exit to the menu), 3 exit
-	/// confirmation (this class).
+	/// 1 show progress, 2 hide progress (Connection), 3 exit confirmation (this class).
 	/// </summary>
 	public static int callType;
 
@@ -34,13 +33,6 @@ public class mainMenuScript : MonoBehaviour {
 		SaveLoad.Load();
 		GameController.soundOn = SaveLoad.savedGame.soundOn;
 		setSoundSettings();
-
-		//выход из уровня или с финиша показывает "Loading..." до загрузки меню: меню его закрывает
-		callType = 2;
-		using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-			playerActivityContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		}
-		playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(runOnUiThread));
 	}
 
 	/// <summary>
@@ -90,8 +82,6 @@ public class mainMenuScript : MonoBehaviour {
 
 		GunFireLine.clearStaticValues();
 		GameController.setDefaultValues();
-		//выход из меню паузы оставляет флаг паузы: новая игра начинается без паузы
-		gameplayTextures.pauseButtonPressed = false;
 		Application.LoadLevel(1);
 	}
 
@@ -176,9 +166,6 @@ public class mainMenuScript : MonoBehaviour {
 		if(callType == 1) {
 			showProgressOnUiThread();
 		}
-		if(callType == 2) {
-			hideProgressOnUiThread();
-		}
 		if(callType == 3) {
 			showDoYouWantToExitDialogOnUiThread();
 		}
@@ -188,12 +175,6 @@ public class mainMenuScript : MonoBehaviour {
 		AndroidJNIHelper.debug = true;
 		AndroidJavaClass myObject = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
 		myObject.CallStatic<int>("showProgressDialog", playerActivityContext);
-	}
-
-	void hideProgressOnUiThread () {
-		AndroidJNIHelper.debug = true;
-		AndroidJavaClass myObject = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
-		myObject.CallStatic<int>("hideProgressDialog", playerActivityContext);
 	}
 
 	void showDoYouWantToExitDialogOnUiThread () {

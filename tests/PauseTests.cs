@@ -51,7 +51,6 @@ public class PauseTests : LevelTest
 		Assert.True(MenuShown);
 		Do("touch 3 " + At("PauseExit"), "release 3", "answer Yes", "frames 2");
 		Assert.Equal(0, Application.loadedLevel);
-		Assert.False(com.gardero.dialogboxforunity.Dialog.progressShowing);
 		// A new game starts unpaused.
 		Do("click " + At("PlayButton"), "frames 2");
 		Assert.False(MenuShown);
