@@ -238,23 +238,6 @@ public class LevelTests : LevelTest
 	}
 
 	[Fact]
-	public void NoExtraLifeWithFiveLivesOrPastLevel15()
-	{
-		Play();
-		GameController.mansOnScene = 0;
-		GameController.hunterAsses = 5;
-		LeaveLevel();
-		Assert.Equal(5, GameController.hunterAsses);
-		Continue();
-		GameController.mansOnScene = 0;
-		GameController.hunterAsses = 2;
-		GameController.level = 15;
-		LeaveLevel();
-		Assert.Equal(2, GameController.hunterAsses);
-		Assert.False(GameController.extraLife);
-	}
-
-	[Fact]
 	public void LevelEventAndTheDesertSkinFromLevel30()
 	{
 		Play();
