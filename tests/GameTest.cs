@@ -69,6 +69,8 @@ public abstract class GameTest : IDisposable
 		return (int)tap.Value.x + " " + (int)tap.Value.y;
 	}
 
+	protected static Transform Hunter { get { return GameObject.Find("Hunter").transform; } }
+
 	protected static T Find<T>(string objectName) where T : Component
 	{
 		return GameObject.Find(objectName).GetComponent<T>();

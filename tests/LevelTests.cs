@@ -9,8 +9,6 @@ public abstract class LevelTest : GameTest
 	protected const string Forward = "1200 80", Backward = "1200 240", Fire = "1040 80", PauseButton = "1040 240";
 	protected static readonly string[] Sides = { "Right", "Left", "Top", "Bottom" };
 
-	protected static Transform Hunter { get { return GameObject.Find("Hunter").transform; } }
-
 	protected static GameObject[] All(string tag, string name = null)
 	{
 		return GameObject.FindGameObjectsWithTag(tag).Where(o => name == null || o.name == name).ToArray();

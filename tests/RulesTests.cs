@@ -33,8 +33,6 @@ public class RulesTests : GameTest
 			|| Math.Abs(p.x) < 0.54f && (p.y < 0 ? PlayerGUIControl.isOpenBottomEntrance : PlayerGUIControl.isOpenTopEntrance);
 	}
 
-	static GameObject Hunter { get { return GameObject.FindGameObjectWithTag("Player"); } }
-
 	[Fact]
 	public void LevelCountsFollowTheLevelAndTheDesertSkinFrom30()
 	{
@@ -123,8 +121,8 @@ public class RulesTests : GameTest
 		Level(1);
 		GameObject man = Find<objectsForInstantiate>("Hunter").Man;
 		GunFireLine gun = Find<GunFireLine>("Gun");
-		Hunter.transform.position = new Vector3(50, 0, 0);
-		Hunter.transform.rotation = Quaternion.identity;
+		Hunter.position = new Vector3(50, 0, 0);
+		Hunter.rotation = Quaternion.identity;
 		string[] said = { null, null, "DOUBLE KILL!", "TRIPLE KILL!", "ULTRA KILL!", "UNSTOPPABLE!", "UNSTOPPABLE!" };
 		for (int n = 1; n <= 6; n++)
 		{
@@ -152,7 +150,7 @@ public class RulesTests : GameTest
 		GameController.score = 0;
 		GameObject g = GameObject.Find(gate);
 		g.GetComponent<LevelChanger>().activeGate = true;
-		Hunter.transform.position = g.transform.position;
+		Hunter.position = g.transform.position;
 		int before = Printed.Length;
 		Engine.Frame();
 		Assert.Equal(2, Application.loadedLevel);

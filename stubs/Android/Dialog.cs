@@ -218,7 +218,7 @@ namespace com.gardero.dialogboxforunity
                 Engine.Print("dialog: message \"" + internet + "\" \"" + checkconnection + "\"");
                 return 0;
             }
-            WritePicture(path, bytes);
+            File.WriteAllBytes(path, bytes);
             Open(shareUsing, new[] { leaderboard, socialNetworks }, index =>
             {
                 if (index == 0)
@@ -239,23 +239,11 @@ namespace com.gardero.dialogboxforunity
         /// </summary>
         public static int createProFile(Activity activity, string path, string folder, string app, string file, bool purchased)
         {
-            if (purchased && !string.IsNullOrEmpty(path))
+            if (purchased)
             {
-                try
-                {
-                    string directory = Path.GetDirectoryName(path);
-                    if (!string.IsNullOrEmpty(directory))
-                    {
-                        Directory.CreateDirectory(directory);
-                    }
-                    File.WriteAllText(path, app + " pro\n");
-                }
-                catch (Exception e)
-                {
-                    Debug.LogError("createProFile: cannot write " + path + ": " + e.Message);
-                }
+                File.WriteAllText(path, app + " pro\n");
             }
-            bool exists = !string.IsNullOrEmpty(path) && File.Exists(path);
+            bool exists = File.Exists(path);
             Send("initProVersion", exists ? "true" : "false");
             return exists ? 1 : 0;
         }
@@ -275,27 +263,6 @@ namespace com.gardero.dialogboxforunity
                     line += " [" + button + "]";
                 }
                 Engine.Print(line);
-            }
-        }
-
-        private static void WritePicture(string path, byte[] bytes)
-        {
-            if (string.IsNullOrEmpty(path) || bytes == null)
-            {
-                return;
-            }
-            try
-            {
-                string directory = Path.GetDirectoryName(path);
-                if (!string.IsNullOrEmpty(directory))
-                {
-                    Directory.CreateDirectory(directory);
-                }
-                File.WriteAllBytes(path, bytes);
-            }
-            catch (Exception e)
-            {
-                Debug.LogError("checkConnectionAndShare: cannot write " + path + ": " + e.Message);
             }
         }
 

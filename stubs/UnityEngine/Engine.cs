@@ -260,11 +260,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Behaviours() { return SceneComponents<MonoBehaviour>(); }
 
-        internal static void Call(MonoBehaviour b, string message)
-        {
-            if (b.gameObject.destroyed) return;
-            Guard(() => Messages.Send(b, message, null));
-        }
+        internal static void Call(MonoBehaviour b, string message) { Call(b, message, null); }
 
         internal static void Call(MonoBehaviour b, string message, object arg)
         {

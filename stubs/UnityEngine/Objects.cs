@@ -71,12 +71,7 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
 
-        public GameObject(string name)
-        {
-            this.name = name;
-            Engine.Register(this);
-            AddComponentInternal(typeof(Transform), false);
-        }
+        public GameObject(string name) : this(name, false) { }
 
         internal GameObject(string name, bool prefab)
         {
