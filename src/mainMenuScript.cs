@@ -13,8 +13,8 @@ public class mainMenuScript : MonoBehaviour {
 	public static bool connectionWindowIsVisible = false;
 
 	/// <summary>
-	/// Picks the action of the runnable posted to the UI thread, read when it runs: 0 rate dialog,
-	/// 1 show progress, 2 hide progress (Connection), 3 exit confirmation (this class).
+	/// Picks the action of the runnable posted to the UI thread, read when it runs: 0 rate dialog
+	/// (Connection), 1 show progress, 2 hide progress, 3 exit confirmation (this class).
 	/// </summary>
 	public static int callType;
 
@@ -32,7 +32,13 @@ public class mainMenuScript : MonoBehaviour {
 	void Start () {
 		SaveLoad.Load();
 		GameController.soundOn = SaveLoad.savedGame.soundOn;
-		setSoundSettings();
+
+		//закрыть окно "Loading...", оставленное выходом из уровня или финального экрана
+		callType = 2;
+		using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
+			playerActivityContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		}
+		playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(runOnUiThread));
 	}
 
 	/// <summary>
@@ -61,13 +67,6 @@ public class mainMenuScript : MonoBehaviour {
 		}
 	}
 
-	//звуки меню на камере и ее детях следуют GameController.soundOn
-	void setSoundSettings () {
-		foreach(AudioSource sound in GetComponentsInChildren<AudioSource>()) {
-			sound.enabled = GameController.soundOn;
-		}
-	}
-
 	/// <summary>
 	/// The progress dialog stays up until gameplayTextures.Start hides it in the level.
 	/// </summary>
@@ -87,7 +86,6 @@ public class mainMenuScript : MonoBehaviour {
 
 	public void soundRun () {
 		GameController.soundOn = !GameController.soundOn;
-		setSoundSettings();
 
 		SaveLoad.savedGame.soundOn = GameController.soundOn;
 		SaveLoad.Save();
@@ -166,6 +164,9 @@ public class mainMenuScript : MonoBehaviour {
 		if(callType == 1) {
 			showProgressOnUiThread();
 		}
+		if(callType == 2) {
+			hideProgressOnUiThread();
+		}
 		if(callType == 3) {
 			showDoYouWantToExitDialogOnUiThread();
 		}
@@ -175,6 +176,12 @@ public class mainMenuScript : MonoBehaviour {
 		AndroidJNIHelper.debug = true;
 		AndroidJavaClass myObject = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
 		myObject.CallStatic<int>("showProgressDialog", playerActivityContext);
+	}
+
+	void hideProgressOnUiThread () {
+		AndroidJNIHelper.debug = true;
+		AndroidJavaClass myObject = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
+		myObject.CallStatic<int>("hideProgressDialog");
 	}
 
 	void showDoYouWantToExitDialogOnUiThread () {

@@ -51,6 +51,7 @@ public class PauseTests : LevelTest
 		Assert.True(MenuShown);
 		Do("touch 3 " + At("PauseExit"), "release 3", "answer Yes", "frames 2");
 		Assert.Equal(0, Application.loadedLevel);
+		Assert.Contains("scene loaded: 0\ndialog: progress closed", Printed.Replace("\r", ""));
 		// A new game starts unpaused.
 		Do("click " + At("PlayButton"), "frames 2");
 		Assert.False(MenuShown);

@@ -65,6 +65,7 @@ public class ScreensTests : PlayTest
 		Do("click " + At("ExitButton"), "answer Yes", "frames 1");
 		Assert.Equal(0, Application.loadedLevel);
 		Do("frames 1");
+		Assert.Contains("scene loaded: 0\ndialog: progress closed", Printed.Replace("\r", ""));
 		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), o => o.name == "GameController(Clone)");
 		Assert.Equal(0, GameController.score);
 	}

@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.NetworkInformation;
 using android.app;
 using UnityEngine;
 
@@ -38,29 +39,6 @@ namespace com.gardero.dialogboxforunity
         // The progress dialog has no buttons and is closed only by hideProgressDialog.
         private static bool progressShown;
 
-        private static bool isOnline = true;
-
-        /// <summary>
-        /// Whether the device has an internet connection, for checkConnectionAndShare (true by default).
-        /// </summary>
-        public static bool online
-        {
-            get
-            {
-                lock (gate)
-                {
-                    return isOnline;
-                }
-            }
-            set
-            {
-                lock (gate)
-                {
-                    isOnline = value;
-                }
-            }
-        }
-
         /// <summary>
         /// Title of the dialog the user sees on top, or null when no dialog waits for an answer.
         /// </summary>
@@ -87,14 +65,13 @@ namespace com.gardero.dialogboxforunity
             }
         }
 
-        // A new run of the player starts with no dialog, online.
+        // A new run of the player starts with no dialog.
         internal static void Reset()
         {
             lock (gate)
             {
                 dialogs.Clear();
                 progressShown = false;
-                isOnline = true;
             }
         }
 
@@ -205,15 +182,16 @@ namespace com.gardero.dialogboxforunity
         }
 
         /// <summary>
-        /// Offline: shows the no-connection message and returns 0. Online: writes the picture to
-        /// path and opens the chooser titled shareUsing (leaderboard sends showLeaderboardTask,
-        /// socialNetworks shares the message, score and picture), and returns 1.
+        /// Offline (no network interface of this machine is up): shows the no-connection message and
+        /// returns 0. Online: writes the picture to path and opens the chooser titled shareUsing
+        /// (leaderboard sends showLeaderboardTask, socialNetworks shares the message, score and
+        /// picture), and returns 1.
         /// </summary>
         public static int checkConnectionAndShare(Activity activity, string internet, string checkconnection,
                                                   string shareUsing, string leaderboard, string socialNetworks,
                                                   string share, int score, string message, string path, byte[] bytes)
         {
-            if (!online)
+            if (!NetworkInterface.GetIsNetworkAvailable())
             {
                 Engine.Print("dialog: message \"" + internet + "\" \"" + checkconnection + "\"");
                 return 0;
