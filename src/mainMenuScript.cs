@@ -34,11 +34,7 @@ public class mainMenuScript : MonoBehaviour {
 		GameController.soundOn = SaveLoad.savedGame.soundOn;
 
 		//закрыть окно "Loading...", оставленное выходом из уровня или финального экрана
-		callType = 2;
-		using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-			playerActivityContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		}
-		playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(runOnUiThread));
+		postOnUiThread(2);
 	}
 
 	/// <summary>
@@ -73,11 +69,7 @@ public class mainMenuScript : MonoBehaviour {
 	public void startGame () {
 		GameObject.Find("NativeListener").GetComponent<NativeListener>().clickPlay("");
 
-		callType = 1;
-		using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-			playerActivityContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		}
-		playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(runOnUiThread));
+		postOnUiThread(1);
 
 		GunFireLine.clearStaticValues();
 		GameController.setDefaultValues();
@@ -96,11 +88,7 @@ public class mainMenuScript : MonoBehaviour {
 	/// leaves the no-connection window up when it is done.
 	/// </summary>
 	public void showLeaderBoardRun () {
-		callType = 1;
-		using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-			playerActivityContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		}
-		playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(runOnUiThread));
+		postOnUiThread(1);
 
 		connection = new Connection();
 		connection.Start();
@@ -120,11 +108,7 @@ public class mainMenuScript : MonoBehaviour {
 			dialog.Start();
 		}
 		else {
-			callType = 3;
-			using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
-				playerActivityContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
-			}
-			playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(runOnUiThread));
+			postOnUiThread(3);
 		}
 	}
 
@@ -158,6 +142,15 @@ public class mainMenuScript : MonoBehaviour {
 
 	public void shopRunTask () {
 		GetComponent<OpenIABTest>().buyAdFreeVersion();
+	}
+
+	//callType задается до отправки: runOnUiThread читает его, когда выполняется
+	void postOnUiThread (int type) {
+		callType = type;
+		using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
+			playerActivityContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		}
+		playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(runOnUiThread));
 	}
 
 	void runOnUiThread () {
