@@ -121,6 +121,7 @@ public class Connection {
 		
 		Debug.Log("I'm running on the Java UI thread!");
 		myObject.CallStatic<int>("showAndroidDialog",playerActivityContext);
+		myObject.Dispose();
 		}
 		
 		if(mainMenuScript.callType==1)
@@ -149,6 +150,7 @@ public class Connection {
 		}
 		Debug.Log("I'm running on the Java UI thread!");
 		myObject.CallStatic<int>("showProgressDialog",playerActivityContext);
+		myObject.Dispose();
 
 	}
 	
@@ -168,6 +170,7 @@ public class Connection {
 		
 		Debug.Log("I'm running on the Java UI thread!");
 		myObject.CallStatic<int>("hideProgressDialog",playerActivityContext);
+		myObject.Dispose();
 
 	}
 	

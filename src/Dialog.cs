@@ -67,6 +67,7 @@ public class Dialog {
 		}
 
 		myObject.CallStatic<int>("showAndroidDialog",playerActivityContext);
+		myObject.Dispose();
 	}
 	
 	protected void OnFinished()

@@ -83,9 +83,8 @@ public class FinishSceneController : MonoBehaviour
 			GUIContent score_content=new GUIContent("000000");
 			Vector2 sizeOfScoreString=styleForScores.CalcSize(score_content);
 			
-			// Shrinks by 5 points only while the text is both too tall and too wide; overflow in
-			// one direction alone stops the loop.
-			while((sizeOfScoreString.y>height_)&&(sizeOfScoreString.x>width_))
+			// Shrinks by 5 points while the text is too tall or too wide.
+			while((sizeOfScoreString.y>height_)||(sizeOfScoreString.x>width_))
 			{
 				styleForScores.fontSize-=5;
 				sizeOfScoreString=styleForScores.CalcSize(score_content);
@@ -191,6 +190,7 @@ public class FinishSceneController : MonoBehaviour
 		                         ,LanguageManager.GetText("wantToExit")
 		                         ,LanguageManager.GetText("yes")
 		                         ,LanguageManager.GetText("no"));
+		myObject.Dispose();
 	}
 	
 	void showLoadingProgressOnUiThread()
@@ -211,6 +211,7 @@ public class FinishSceneController : MonoBehaviour
 		
 		
 		myObject.CallStatic<int>("showMessageProgressDialog",playerActivityContext,LanguageManager.GetText("loading"));
+		myObject.Dispose();
 
 	}
 	
@@ -237,6 +238,7 @@ public class FinishSceneController : MonoBehaviour
 		                                 ,GameController.score,"test message !",
 		                                 Application.persistentDataPath+"/Screenshot.png",
 		                                 GameController.bytes);
+		myObject.Dispose();
 	}
 	
 	public void restartButtonRun()
@@ -319,15 +321,14 @@ public class FinishSceneController : MonoBehaviour
 		// Authenticate and register a ProcessAuthentication callback
 		// This call needs to be made before we can proceed to other calls in the Social API
 		Social.localUser.Authenticate((bool success) => {
-			// handle success or failure
+			// only a signed-in user reports the score and sees the leaderboard
+			if(!success)
+			{
+				return;
+			}
 			Social.ReportScore(GameController.score, LEADERBOARD_ID, (bool s) => {
 				((GooglePlayGames.PlayGamesPlatform)Social.Active).ShowLeaderboardUI(LEADERBOARD_ID);
 			});
-		});
-		
-		//process every time:
-		Social.ReportScore(GameController.score, LEADERBOARD_ID, (bool s) => {
-			((GooglePlayGames.PlayGamesPlatform)Social.Active).ShowLeaderboardUI(LEADERBOARD_ID);
 		});
 		
 	}

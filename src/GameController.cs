@@ -49,7 +49,6 @@ public class GameController : MonoBehaviour {
     #endregion
 
     private const string DATAKEY = "YOUR_FLURRY_API_KEY"; //KEY FOR DATA STA
-    private int callType;
     public bool purchaseStatus; //check if it is pro version
 
     public static bool appIsExiting = false;  //this variable use for set exit flag for application
@@ -76,9 +75,12 @@ public class GameController : MonoBehaviour {
 
     /// <summary>
     /// Each call builds a new ad object and attaches the handlers again, so it should run only when
-    /// a fresh ad is needed, after a close or at startup.
+    /// a fresh ad is needed, after a close or at startup. The previous ad is destroyed first.
     /// </summary>
     public static void createNewInterstitialRequest(){
+        if(interstitial != null){
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(INTERSTITIAL_ID);
         if(interstitial == null){
             Debug.LogError("Tried to create inter but failed");
@@ -114,8 +116,8 @@ public class GameController : MonoBehaviour {
     public static void HandleAdOpened(object sender, EventArgs args){}
 
 	/// <summary>
-	/// The callType must be set before runOnUiThread is posted, because the runnable reads the
-	/// field when it runs rather than when it is posted.
+	/// Each runnable carries its own callType, so this post cannot turn the one from Awake, which
+	/// creates the pro file, into a second data session when the UI thread runs both later.
 	/// </summary>
 	void Start() {
         appIsExiting = false; //set appIsExiting flag in def state
@@ -125,8 +127,7 @@ public class GameController : MonoBehaviour {
         using(AndroidJavaClass playerClass = new AndroidJavaClass ("com.unity3d.player.UnityPlayer")){
             playerActivityContext = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
         }
-        callType = 6;
-        playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(runOnUiThread));
+        playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(() => runOnUiThread(6)));
 
         if(Volobo){
             createNewInterstitialRequest();
@@ -205,8 +206,7 @@ public class GameController : MonoBehaviour {
 	void Update(){}
 
     void OnApplicationQuit(){
-        callType = 7;
-        playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(runOnUiThread));
+        playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(() => runOnUiThread(7)));
     }
 
 	void Awake() {
@@ -215,10 +215,10 @@ public class GameController : MonoBehaviour {
   	}
     
     /// <summary>
-    /// Runs on the Android UI thread. Only one action runs per post, chosen by the current
-    /// callType.
+    /// Runs on the Android UI thread. Only one action runs per post, chosen by the callType it was
+    /// posted with.
     /// </summary>
-    private void runOnUiThread(){
+    private void runOnUiThread(int callType){
     	
     	if(callType == 6){
     		startDataSession();
@@ -244,6 +244,7 @@ public class GameController : MonoBehaviour {
      
         Debug.Log("I'm running on the Java UI thread!");
         flurryObj.CallStatic( "onStartSession", playerActivityContext, DATAKEY );
+        flurryObj.Dispose();
     }
 
     private void endDataSession(){
@@ -259,17 +260,14 @@ public class GameController : MonoBehaviour {
         
         Debug.Log("I'm running on the Java UI thread!");
         flurryObj.CallStatic( "onEndSession", playerActivityContext );
+        flurryObj.Dispose();
     }
 
-    /// <summary>
-    /// Called from Awake, so it runs before Start, which later replaces callType with 6.
-    /// </summary>
     public void createProFileTask() {
         using(AndroidJavaClass playerClass = new AndroidJavaClass ("com.unity3d.player.UnityPlayer")){
             playerActivityContext = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
         }
-        callType = 10;
-        playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(runOnUiThread));
+        playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(() => runOnUiThread(10)));
     }
 
     private void createProFile(){
@@ -287,5 +285,6 @@ public class GameController : MonoBehaviour {
         diaObj.CallStatic<int>( "createProFile", playerActivityContext,
                                 Application.persistentDataPath+"/keyHunter.txt",
                                 ".Games/Hunter", "Hunter", "keyHunter.txt", purchaseStatus);
+        diaObj.Dispose();
     }
 }

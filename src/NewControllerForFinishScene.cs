@@ -60,8 +60,8 @@ public class NewControllerForFinishScene : MonoBehaviour {
         GUIContent forChecking = new GUIContent("000000");
         Vector2 sizeForCheccking = styleForScores.CalcSize(forChecking);
         
-        // The font shrinks only while the sample "000000" is too big in both height and width.
-        while(sizeForCheccking.y  > height && sizeForCheccking.x > width){
+        // The font shrinks while the sample "000000" is too big in height or width.
+        while(sizeForCheccking.y  > height || sizeForCheccking.x > width){
             styleForScores.fontSize -= 5;
             sizeForCheccking = styleForScores.CalcSize(forChecking);
         }
@@ -141,6 +141,7 @@ public class NewControllerForFinishScene : MonoBehaviour {
 
         int diaObj_status = diaObj.CallStatic<int>( "showDoYouWantToExitDialog", playerActivityContext, LanguageManager.GetText("wantToExit"),
                                                     LanguageManager.GetText("yes"), LanguageManager.GetText("no"));
+        diaObj.Dispose();
     }
 
     private void showLoadingProgressOnUiThread(){
@@ -156,6 +157,7 @@ public class NewControllerForFinishScene : MonoBehaviour {
         
         Debug.Log("I'm running on the Java UI thread!");
         int diaObj_status = diaObj.CallStatic<int>( "showMessageProgressDialog", playerActivityContext, LanguageManager.GetText("loading"));
+        diaObj.Dispose();
     }
 
     private void connectionOnUiThread(){
@@ -184,6 +186,7 @@ public class NewControllerForFinishScene : MonoBehaviour {
                                                     Application.persistentDataPath+"/Screenshot.png",
                                                     GameController.bytes
                                                     );
+        diaObj.Dispose();
     }
 
     //===================================BUTTONS METHODS + BUTTONS RUN====================================
@@ -245,21 +248,20 @@ public class NewControllerForFinishScene : MonoBehaviour {
     }
    
     /// <summary>
-    /// Play Games is activated first. The score is then reported, and the leaderboard is shown both
-    /// after authentication and right away.
+    /// Play Games is activated first. Once the user is signed in, the score is reported and the
+    /// leaderboard is shown.
     /// </summary>
     public void showLeaderboardTask(string message){
 
         PlayGamesPlatform.Activate();
 
         Social.localUser.Authenticate((bool success) => {
+            if(!success){
+                return;
+            }
             Social.ReportScore(GameController.score, LEADERBOARD_ID, (bool s)=> {
                 ((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(LEADERBOARD_ID);
             });
-        });
-
-        Social.ReportScore (GameController.score, LEADERBOARD_ID, (bool s)=> {
-            ((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(LEADERBOARD_ID);
         });
     }
 

@@ -17,11 +17,14 @@ public static class SaveLoad
 		//Use the Binary Formatter, we could also use XMLFormatter
 		BinaryFormatter bf = new BinaryFormatter();
 		//Access a file to save in persistent data path so the file can be loaded in later sessions.
-		FileStream file = File.Create(Application.persistentDataPath + "/savedGame.gd"); 
-		//Serialize the chosen class into the file
-		bf.Serialize(file, SaveLoad.savedGame);
-		//Close our file to prevent further access
-		file.Close();
+		//using closes the file even when Serialize throws
+		using(FileStream file = File.Create(Application.persistentDataPath + "/savedGame.gd"))
+		{
+			//Serialize the chosen class into the file
+			bf.Serialize(file, SaveLoad.savedGame);
+			//Close our file to prevent further access
+			file.Close();
+		}
 	}
 	
 	//Load the game
@@ -32,12 +35,14 @@ public static class SaveLoad
 		{
 			//Use the Binary Formatter, we could also use XMLFormatter
 			BinaryFormatter bf = new BinaryFormatter();
-			//Access our saved file
-			FileStream file = File.Open(Application.persistentDataPath + "/savedGame.gd", FileMode.Open);
-			//Deserilize the data back into our class
-			savedGame = (Game)bf.Deserialize(file); 
-			//Close our file to prevent further access
-			file.Close();
+			//Access our saved file; using closes it even when Deserialize throws
+			using(FileStream file = File.Open(Application.persistentDataPath + "/savedGame.gd", FileMode.Open))
+			{
+				//Deserilize the data back into our class
+				savedGame = (Game)bf.Deserialize(file); 
+				//Close our file to prevent further access
+				file.Close();
+			}
 		}
 	}
 }

@@ -132,5 +132,6 @@ public class bonusAndScores : MonoBehaviour
 			("showMessageProgressDialog", 
 			 playerActivityContext,
 			 LanguageManager.GetText("loading"));
+		jc.Dispose();
 	}
 }

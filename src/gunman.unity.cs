@@ -470,6 +470,7 @@ public class gameplayTextures : MonoBehaviour
       (object) this.playerActivityContext,
       (object) "Checking Internet Connection.."
         });
+        androidJavaClass.Dispose();
     }
 
     private void showLoadingProgressOnUiThread()
@@ -486,6 +487,7 @@ public class gameplayTextures : MonoBehaviour
       (object) this.playerActivityContext,
       (object) LanguageManager.GetText("loading")
         });
+        androidJavaClass.Dispose();
     }
 
     private void showDoYouWantToExitDialogOnUiThread()
@@ -504,6 +506,7 @@ public class gameplayTextures : MonoBehaviour
       (object) LanguageManager.GetText("yes"),
       (object) LanguageManager.GetText("no")
         });
+        androidJavaClass.Dispose();
     }
 
     /// <summary>
@@ -518,13 +521,13 @@ public class gameplayTextures : MonoBehaviour
         this.logEvent("Level#", parameters);
         AndroidJNIHelper.debug = true;
         AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
-        androidJavaClass = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
         if (androidJavaClass != null)
             Debug.LogError((object)"Alright!");
         else
             Debug.LogError((object)"Fucken shit!");
         Debug.Log((object)"I'm running on the Java UI thread!");
         androidJavaClass.CallStatic<int>("hideProgressDialog", new object[0]);
+        androidJavaClass.Dispose();
     }
 
     private void connectionOnUiThread()
@@ -552,6 +555,7 @@ public class gameplayTextures : MonoBehaviour
       (object) (Application.persistentDataPath + "/Screenshot.png"),
       (object) GameController.bytes
         });
+        androidJavaClass.Dispose();
     }
     private void shareScreenshotThread()
     {
@@ -571,6 +575,7 @@ public class gameplayTextures : MonoBehaviour
       (object) LanguageManager.GetText("share"),
       (object) (Application.persistentDataPath + "/Screenshot.png")
         });
+        androidJavaClass.Dispose();
     }
 
     /// <summary>
@@ -856,9 +861,9 @@ public class gameplayTextures : MonoBehaviour
         this.styleForScores.normal.textColor = Color.white;
         GUIContent content = new GUIContent("000000");
         Vector2 textSize = this.styleForScores.CalcSize(content);
-        // Starting at size 100, the font shrinks by 5 while a six-digit sample is both taller and
-        // wider than the box; it stops as soon as one dimension fits.
-        while ((double)textSize.y > (double)scoresHeight && (double)textSize.x > (double)scoresWidth)
+        // Starting at size 100, the font shrinks by 5 while a six-digit sample is taller or wider
+        // than the box; it stops once both dimensions fit.
+        while ((double)textSize.y > (double)scoresHeight || (double)textSize.x > (double)scoresWidth)
         {
             this.styleForScores.fontSize -= 5;
             textSize = this.styleForScores.CalcSize(content);
@@ -903,6 +908,7 @@ public class gameplayTextures : MonoBehaviour
                 Debug.LogError((object)"Fucken shit!");
             Debug.Log((object)"level event");
             androidJavaClass.CallStatic("logEvent", (object)eventId, (object)androidJavaObject);
+            androidJavaClass.Dispose();
         }
     }
 }

@@ -169,12 +169,14 @@ public class mainMenuScript : MonoBehaviour {
 		AndroidJNIHelper.debug = true;
 		AndroidJavaClass myObject = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
 		myObject.CallStatic<int>("showProgressDialog", playerActivityContext);
+		myObject.Dispose();
 	}
 
 	void hideProgressOnUiThread () {
 		AndroidJNIHelper.debug = true;
 		AndroidJavaClass myObject = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
 		myObject.CallStatic<int>("hideProgressDialog");
+		myObject.Dispose();
 	}
 
 	void showDoYouWantToExitDialogOnUiThread () {
@@ -184,5 +186,6 @@ public class mainMenuScript : MonoBehaviour {
 		                         LanguageManager.GetText("wantToExit"),
 		                         LanguageManager.GetText("yes"),
 		                         LanguageManager.GetText("no"));
+		myObject.Dispose();
 	}
 }

@@ -129,7 +129,9 @@ public class manBehaviour : MonoBehaviour {
 			}
 			val/=target.contacts.Length;
 			
-			if (Vector2.Dot(gameObject.transform.up,val)>(target.gameObject.CompareTag("Plant")?-cosAngleMaxPlants:-cosAngleMaxBorders))
+			//медведь повернут спиной и идет вдоль -up
+			Vector3 moveDir=(gameObject.name=="bearNew(Clone)")?-gameObject.transform.up:gameObject.transform.up;
+			if (Vector2.Dot(moveDir,val)>(target.gameObject.CompareTag("Plant")?-cosAngleMaxPlants:-cosAngleMaxBorders))
 			{
 				speedTranslate=valueSpeed;
 			} 
@@ -152,7 +154,8 @@ public class manBehaviour : MonoBehaviour {
 			}
 			contactAvg/=target.contacts.Length;
 			
-			if (Vector2.Dot(gameObject.transform.up,contactAvg)>(target.gameObject.CompareTag("Plant")?-cosAngleMaxPlants:-cosAngleMaxBorders))
+			Vector3 moveDir=(gameObject.name=="bearNew(Clone)")?-gameObject.transform.up:gameObject.transform.up;
+			if (Vector2.Dot(moveDir,contactAvg)>(target.gameObject.CompareTag("Plant")?-cosAngleMaxPlants:-cosAngleMaxBorders))
 			{
 				speedTranslate=valueSpeed;
 			} 

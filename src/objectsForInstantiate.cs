@@ -404,7 +404,7 @@ public class objectsForInstantiate : MonoBehaviour {
 			}
 			
 			//обычно 2
-			if(IDlevel > 30 && IDlevel < 40) {
+			if(IDlevel > 30 && IDlevel <= 40) {
 				
 				countHolders = 2;
 				

@@ -1,6 +1,6 @@
 /*
- * Activates Play Games, signs in the local user and reports GameController.score to the
- * leaderboard, opening its UI from the report callback. callExitButtonRun forwards to
+ * Activates Play Games, signs in the local user and, once signed in, reports GameController.score
+ * to the leaderboard, opening its UI from the report callback. callExitButtonRun forwards to
  * gameplayTextures.exitButtRun on the object tagged Player. Neither method reads its string
  * argument.
  */
@@ -29,7 +29,9 @@ public class showLB: MonoBehaviour {
 		PlayGamesPlatform.Activate();	
 		Social.localUser.Authenticate ((bool success) => 
 		{
-		
+			if(!success) {
+				return;
+			}
 			Social.ReportScore (GameController.score, LEADERBOARD_ID, (bool s)=> 
 			{
 				((PlayGamesPlatform) Social.Active).ShowLeaderboardUI (LEADERBOARD_ID);
@@ -37,11 +39,6 @@ public class showLB: MonoBehaviour {
 
 		}
 		);
-
-		Social.ReportScore (GameController.score, LEADERBOARD_ID, (bool s)=> 
-		{
-			((PlayGamesPlatform) Social.Active).ShowLeaderboardUI (LEADERBOARD_ID);
-		});
 
 		}
 

@@ -180,8 +180,9 @@ public class LevelTests : LevelTest
 		Do("click " + At("PlayButton"), "frames 1");
 		GameObject man = All("Man")[0];
 		Vector3 home = man.transform.position;
-		// An open field; the hunter far from the man's home (before the man starts): he sleeps, hidden.
-		foreach (GameObject thing in All("Plant").Concat(All("Untagged", "Stone(Clone)"))) UnityEngine.Object.Destroy(thing);
+		// An open field but for one plant; the hunter far from the man's home (before the man starts): he sleeps, hidden.
+		GameObject plant = All("Plant")[0];
+		foreach (GameObject thing in All("Plant").Skip(1).Concat(All("Untagged", "Stone(Clone)"))) UnityEngine.Object.Destroy(thing);
 		Hunter.position = new Vector3(home.x > 0 ? -1.9f : 1.9f, home.y > 0 ? -1.2f : 1.2f, 0);
 		Do("frames 10");
 		home = man.transform.position;
@@ -189,9 +190,15 @@ public class LevelTests : LevelTest
 		Do("frames 10");
 		Assert.Equal(home, man.transform.position);
 		int toMan = Hunter.position.x > 0 ? -1 : 1;
+		// The plant right in his way stops him; once it is gone he runs on.
+		plant.transform.position = Hunter.position + new Vector3(0.85f * toMan, 0, 0);
 		man.transform.position = Hunter.position + new Vector3(toMan, 0, 0);
 		Do("frames 20");
 		Assert.True(man.renderer.enabled);
+		Assert.True((man.transform.position - Hunter.position).magnitude > 0.98f);
+		UnityEngine.Object.Destroy(plant);
+		man.transform.position = Hunter.position + new Vector3(toMan, 0, 0);
+		Do("frames 20");
 		Assert.InRange((man.transform.position - Hunter.position).magnitude, 0.85f, 0.95f);
 		// The hunter walks on at him, is caught and stays down while the finger stays on forward.
 		Do(Stick(100 * toMan, 0), "release 1", "touch 2 " + Forward, "frames 50");

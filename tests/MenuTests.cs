@@ -112,10 +112,10 @@ public class MenuTests : PlayTest
 
 		GameController.score = 700;
 		CheckConnectionFor(PageServer.WebPage, "200 OK");
-		int shown = Printed.Split("leaderboard YOUR_LEADERBOARD_ID: best score 700").Length;
+		// Shown once, after sign-in, and not again a few frames later.
 		Do("frames 3");
-		Assert.True(shown > 1);
-		Assert.Equal(shown, Printed.Split("leaderboard YOUR_LEADERBOARD_ID").Length);
+		Assert.Equal(2, Printed.Split("leaderboard YOUR_LEADERBOARD_ID: best score 700").Length);
+		Assert.Equal(2, Printed.Split("leaderboard YOUR_LEADERBOARD_ID").Length);
 		Assert.DoesNotContain(Engine.Gui, g => g.text == "No Internet connection");
 	}
 

@@ -52,6 +52,13 @@ public class ScreensTests : PlayTest
 		Assert.Equal(Screen.height - cam.WorldToScreenPoint(GameObject.Find("ScoreBottom").transform.position).y, box.yMax, 1f);
 		Vector2 size = Find<NewControllerForFinishScene>("FinishCamera").styleForScores.CalcSize(new GUIContent("000000"));
 		Assert.True(size.x <= box.width && size.y <= box.height);
+		// A 4:3 screen: the text fits the box's height at a size still too wide for it.
+		Screen.SetResolution(320, 240, true);
+		Application.LoadLevel(3);
+		Do("frames 2");
+		box = Engine.Gui.Single(g => g.text == "4321").rect;
+		size = Find<NewControllerForFinishScene>("FinishCamera").styleForScores.CalcSize(new GUIContent("000000"));
+		Assert.True(size.x <= box.width && size.y <= box.height);
 
 		Do("touch 1 " + At("RestartButton"), "release 1", "frames 1");
 		Assert.Equal(1, Application.loadedLevel);

@@ -1,6 +1,7 @@
 // Stand-in for GoogleMobileAds.Api.InterstitialAd, the Google Mobile Ads plugin's full-screen ad.
 // LoadAd marks it loaded and raises AdLoaded; Show prints the ad, raises AdOpened, then AdClosed
-// (the user closes it). A shown ad is used up: it is no longer loaded.
+// (the user closes it). A shown ad is used up: it is no longer loaded. Destroy releases it: not
+// loaded, its handlers dropped.
 using System;
 using UnityEngine;
 
@@ -56,6 +57,14 @@ namespace GoogleMobileAds.Api
             {
                 closed(this, EventArgs.Empty);
             }
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
+            AdLoaded = null;
+            AdOpened = null;
+            AdClosed = null;
         }
     }
 }
