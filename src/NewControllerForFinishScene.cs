@@ -83,7 +83,7 @@ public class NewControllerForFinishScene : MonoBehaviour {
 
                 if(!isFingerInScreen){
                     isFingerInScreen = true;
-                    Vector2 touchPosition = (Vector2) Camera.main.ScreenToWorldPoint((Vector3)touch.position);  
+                    Vector2 touchPosition = Camera.main.ScreenToWorldPoint(touch.position);  
                     
                     RaycastHit2D hit = Physics2D.Raycast (touchPosition, Vector2.zero);
                     if(hit.collider != null){

@@ -137,48 +137,48 @@ public class gameplayTextures : MonoBehaviour
         // Layout is built from screen width alone. For a 1200 px wide screen: baseWidth 400, stick
         // circle 300x300 in the bottom-left, insensitivityRadius 75, buttonSize 150, iconSize 120,
         // halfIcon 60, iconGap 12, polzunokSize 128.
-        int baseWidth = (int)((float)Screen.width / 3f);
+        int baseWidth = (int)(Screen.width / 3f);
         int baseHeight = baseWidth;
-        int smallButtonSize = (int)((float)baseWidth / 2.5f);
+        int smallButtonSize = (int)(baseWidth / 2.5f);
         int halfSmallButton = smallButtonSize / 2;
         // buttonsShift is still 0 in Awake, so every bottom-row rect sits flush on the screen's
         // lower edge.
-        this.circleForArrowsRect = new Rect(0.0f, (float)Screen.height - 0.75f * (float)baseHeight - this.buttonsShift, 0.75f * (float)baseWidth, 0.75f * (float)baseHeight);
+        this.circleForArrowsRect = new Rect(0.0f, Screen.height - 0.75f * baseHeight - this.buttonsShift, 0.75f * baseWidth, 0.75f * baseHeight);
         this.insensitivityRadius = (int)this.circleForArrowsRect.height / 4;
         int buttonSize = Screen.width / 8;
         int iconSize = Screen.width / 10;
         int halfIcon = iconSize / 2;
-        this.backwardMoveButtonForImage = new Rect(this.circleForArrowsRect.center.x - (float)halfSmallButton, this.circleForArrowsRect.yMax - (float)smallButtonSize, (float)smallButtonSize, (float)smallButtonSize);
-        this.forwardMoveButtonForImage = new Rect((float)(Screen.width - buttonSize), (float)Screen.height - 1.5f * (float)buttonSize - this.buttonsShift, (float)buttonSize, (float)buttonSize);
-        this.backwardMoveButtonForTouch = new Rect(this.backwardMoveButtonForImage.xMin, this.backwardMoveButtonForImage.yMin, (float)buttonSize, (float)buttonSize);
-        this.forwardMoveButtonForTouch = new Rect(this.forwardMoveButtonForImage.xMin, this.forwardMoveButtonForImage.yMin, (float)buttonSize, (float)buttonSize);
-        this.pauseButton = new Rect((float)(Screen.width - buttonSize), (float)Screen.height - 2f * (float)buttonSize - this.buttonsShift, (float)buttonSize, (float)buttonSize);
-        this.pauseButtonLeft = new Rect((float)(Screen.width - 2 * buttonSize), (float)Screen.height - 2f * (float)buttonSize - this.buttonsShift, (float)buttonSize, (float)buttonSize);
-        this.pauseButtonLeftForTouch = new Rect((float)(Screen.width - 2 * buttonSize), (float)Screen.height - 2f * (float)buttonSize - this.buttonsShift, (float)buttonSize, (float)buttonSize);
-        this.fireButton = new Rect((float)Screen.width - 2f * (float)buttonSize, (float)Screen.height - 1f * (float)buttonSize - this.buttonsShift, (float)buttonSize, (float)buttonSize);
-        this.ammoRect = new Rect(0.0f, 0.0f, (float)iconSize, (float)iconSize);
-        this.cartridgeRect = new Rect((float)(1 * iconSize), 0.0f, (float)iconSize, (float)iconSize);
-        int iconGap = (int)(0.1f * (float)iconSize);
-        this.livesRect = new Rect((float)(2 * iconSize), 0.0f, (float)iconSize, (float)iconSize);
-        this.enemyRect = new Rect((float)(Screen.width - 2 * iconSize - 2 * iconGap), 0.0f, (float)iconSize, (float)iconSize);
-        this.cartridgesOnLevelRect = new Rect((float)(Screen.width - 1 * iconSize - 1 * iconGap), 0.0f, (float)iconSize, (float)iconSize);
-        this.ammoNumberRect = new Rect((float)halfIcon, (float)halfIcon, (float)halfIcon, (float)halfIcon);
-        this.cartridgeNumberRect = new Rect((float)(1 * iconSize + halfIcon), (float)halfIcon, (float)halfIcon, (float)halfIcon);
-        this.enemyNumberRect = new Rect((float)(Screen.width - 2 * halfIcon - halfIcon - iconGap), (float)halfIcon, (float)halfIcon, (float)halfIcon);
-        this.livesNumberRect = new Rect((float)(2 * iconSize + halfIcon), (float)halfIcon, (float)halfIcon, (float)halfIcon);
-        this.cartridgesOnLevelNumberRect = new Rect((float)(Screen.width - halfIcon - 1 * iconGap), (float)halfIcon, (float)halfIcon, (float)halfIcon);
+        this.backwardMoveButtonForImage = new Rect(this.circleForArrowsRect.center.x - halfSmallButton, this.circleForArrowsRect.yMax - smallButtonSize, smallButtonSize, smallButtonSize);
+        this.forwardMoveButtonForImage = new Rect(Screen.width - buttonSize, Screen.height - 1.5f * buttonSize - this.buttonsShift, buttonSize, buttonSize);
+        this.backwardMoveButtonForTouch = new Rect(this.backwardMoveButtonForImage.xMin, this.backwardMoveButtonForImage.yMin, buttonSize, buttonSize);
+        this.forwardMoveButtonForTouch = new Rect(this.forwardMoveButtonForImage.xMin, this.forwardMoveButtonForImage.yMin, buttonSize, buttonSize);
+        this.pauseButton = new Rect(Screen.width - buttonSize, Screen.height - 2f * buttonSize - this.buttonsShift, buttonSize, buttonSize);
+        this.pauseButtonLeft = new Rect(Screen.width - 2 * buttonSize, Screen.height - 2f * buttonSize - this.buttonsShift, buttonSize, buttonSize);
+        this.pauseButtonLeftForTouch = new Rect(Screen.width - 2 * buttonSize, Screen.height - 2f * buttonSize - this.buttonsShift, buttonSize, buttonSize);
+        this.fireButton = new Rect(Screen.width - 2f * buttonSize, Screen.height - 1f * buttonSize - this.buttonsShift, buttonSize, buttonSize);
+        this.ammoRect = new Rect(0.0f, 0.0f, iconSize, iconSize);
+        this.cartridgeRect = new Rect(1 * iconSize, 0.0f, iconSize, iconSize);
+        int iconGap = (int)(0.1f * iconSize);
+        this.livesRect = new Rect(2 * iconSize, 0.0f, iconSize, iconSize);
+        this.enemyRect = new Rect(Screen.width - 2 * iconSize - 2 * iconGap, 0.0f, iconSize, iconSize);
+        this.cartridgesOnLevelRect = new Rect(Screen.width - 1 * iconSize - 1 * iconGap, 0.0f, iconSize, iconSize);
+        this.ammoNumberRect = new Rect(halfIcon, halfIcon, halfIcon, halfIcon);
+        this.cartridgeNumberRect = new Rect(1 * iconSize + halfIcon, halfIcon, halfIcon, halfIcon);
+        this.enemyNumberRect = new Rect(Screen.width - 2 * halfIcon - halfIcon - iconGap, halfIcon, halfIcon, halfIcon);
+        this.livesNumberRect = new Rect(2 * iconSize + halfIcon, halfIcon, halfIcon, halfIcon);
+        this.cartridgesOnLevelNumberRect = new Rect(Screen.width - halfIcon - 1 * iconGap, halfIcon, halfIcon, halfIcon);
         // The score box starts at the screen centre and stops 2.25 button widths short of the
         // right edge, leaving room for the fire and forward buttons.
-        this.scoreNumberRect = new Rect((float)(Screen.width / 2), (float)Screen.height - (float)halfIcon, (float)(Screen.width / 2) - 2.25f * (float)buttonSize, (float)halfIcon);
-        this.levelNumber = new Rect(this.backwardMoveButtonForTouch.xMin + this.backwardMoveButtonForTouch.width / 4f + (float)buttonSize, (float)Screen.height - (float)halfIcon, (float)(Screen.width / 2) - this.circleForArrowsRect.width, (float)halfIcon);
-        this.pauseRect = new Rect((float)(Screen.width / 2), 0.0f, (float)(Screen.width / 2), (float)(Screen.height / 5));
+        this.scoreNumberRect = new Rect(Screen.width / 2, Screen.height - halfIcon, (Screen.width / 2) - 2.25f * buttonSize, halfIcon);
+        this.levelNumber = new Rect(this.backwardMoveButtonForTouch.xMin + this.backwardMoveButtonForTouch.width / 4f + buttonSize, Screen.height - halfIcon, (Screen.width / 2) - this.circleForArrowsRect.width, halfIcon);
+        this.pauseRect = new Rect(Screen.width / 2, 0.0f, Screen.width / 2, Screen.height / 5);
         // The touch rects for forward and backward are set again here and replace the ones built
         // above; only these later values are used.
-        this.forwardMoveButtonForTouch = new Rect((float)(Screen.width - buttonSize), (float)Screen.height - 1f * (float)buttonSize - this.buttonsShift, (float)buttonSize, (float)buttonSize);
-        this.backwardMoveButtonForTouch = new Rect((float)(Screen.width - 2 * buttonSize - iconGap), (float)Screen.height - 3 * buttonSize - this.buttonsShift, (float)buttonSize, (float)buttonSize);
-        this.bonusRect = new Rect((float)(Screen.width / 3), (float)(2 * Screen.height / 5), (float)(Screen.width / 3), (float)(Screen.height / 5));
-        this.extraLifeRect = new Rect((float)(Screen.width / 3), (float)(1 * Screen.height / 5), (float)(Screen.width / 3), (float)(Screen.height / 5));
-        this.reloadRect = new Rect((float)(Screen.width / 3), (float)(3 * Screen.height / 5), (float)(Screen.width / 3), (float)(Screen.height / 5));
+        this.forwardMoveButtonForTouch = new Rect(Screen.width - buttonSize, Screen.height - 1f * buttonSize - this.buttonsShift, buttonSize, buttonSize);
+        this.backwardMoveButtonForTouch = new Rect(Screen.width - 2 * buttonSize - iconGap, Screen.height - 3 * buttonSize - this.buttonsShift, buttonSize, buttonSize);
+        this.bonusRect = new Rect(Screen.width / 3, 2 * Screen.height / 5, Screen.width / 3, Screen.height / 5);
+        this.extraLifeRect = new Rect(Screen.width / 3, 1 * Screen.height / 5, Screen.width / 3, Screen.height / 5);
+        this.reloadRect = new Rect(Screen.width / 3, 3 * Screen.height / 5, Screen.width / 3, Screen.height / 5);
         float bearInsetX = this.enemyRect.width / 8f;
         float bearInsetY = this.enemyRect.height / 8f;
         // The bear animation sits inside the enemy icon, inset by an eighth of its size on each
@@ -186,7 +186,7 @@ public class gameplayTextures : MonoBehaviour
         this.rectForBearAnim = new Rect(this.enemyRect.x + bearInsetX, this.enemyRect.y + bearInsetY, this.enemyRect.width - 2f * bearInsetX, this.enemyRect.height - 2f * bearInsetY);
         // The stick centre is kept in touch coordinates (y up), so its y is flipped from the GUI
         // rect's centre; rotateHunterNewControl subtracts it from raw touch positions.
-        this.controlsCenter = new Vector2(this.circleForArrowsRect.center.x, (float)Screen.height - this.circleForArrowsRect.center.y);
+        this.controlsCenter = new Vector2(this.circleForArrowsRect.center.x, Screen.height - this.circleForArrowsRect.center.y);
         this.polzunokSize = (int)(3f * this.circleForArrowsRect.height / 7f);
     }
 
@@ -224,7 +224,7 @@ public class gameplayTextures : MonoBehaviour
         }
         else
         {
-            gameplayTextures.bonusMessage = LanguageManager.GetText("bonusForPlay") + (object)(GameController.level * 100);
+            gameplayTextures.bonusMessage = LanguageManager.GetText("bonusForPlay") + (GameController.level * 100);
             if (!GameController.extraLife)
                 gameplayTextures.guiColorForExtraLifeMessage.a = 0.0f;
         }
@@ -234,19 +234,13 @@ public class gameplayTextures : MonoBehaviour
         // callType 0 makes the first UI-thread call hide the progress dialog and log the level
         // event.
         this.callType = 0;
-        AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        try
+        using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
             this.playerActivityContext = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
         }
-        finally
-        {
-            if (androidJavaClass != null)
-                ((IDisposable)androidJavaClass).Dispose();
-        }
         // Native dialog calls must run on the Android UI thread, so work is posted through the
         // activity's runOnUiThread. The callType field picks which action runs.
-        this.playerActivityContext.Call("runOnUiThread", (object)new AndroidJavaRunnable(this.runOnUiThread));
+        this.playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(this.runOnUiThread));
     }
 
     /// <summary>
@@ -258,15 +252,15 @@ public class gameplayTextures : MonoBehaviour
     {
         // Each fade stops once alpha is no longer positive, so it can end slightly below 0; a
         // negative alpha still draws nothing.
-        if ((double)gameplayTextures.guiColorForBonusMessage.a > 0.0)
+        if (gameplayTextures.guiColorForBonusMessage.a > 0.0)
             gameplayTextures.guiColorForBonusMessage.a -= gameplayTextures.guiColorBonusMessageDissapearSpeed;
-        if ((double)gameplayTextures.guiColorForExtraLifeMessage.a > 0.0)
+        if (gameplayTextures.guiColorForExtraLifeMessage.a > 0.0)
             gameplayTextures.guiColorForExtraLifeMessage.a -= gameplayTextures.guiColorExtraLifeMessageDissapearSpeed;
-        if ((double)gameplayTextures.guiColorForReloadMessage.a > 0.0)
+        if (gameplayTextures.guiColorForReloadMessage.a > 0.0)
             gameplayTextures.guiColorForReloadMessage.a -= 3f * gameplayTextures.guiColorBonusMessageDissapearSpeed;
-        if ((double)gameplayTextures.guiColorForReloadAmmo.a > 0.0)
+        if (gameplayTextures.guiColorForReloadAmmo.a > 0.0)
             gameplayTextures.guiColorForReloadAmmo.a -= 2f * gameplayTextures.guiColorBonusMessageDissapearSpeed;
-        if ((double)gameplayTextures.guiColorForNewHolder.a > 0.0)
+        if (gameplayTextures.guiColorForNewHolder.a > 0.0)
             gameplayTextures.guiColorForNewHolder.a -= 2f * gameplayTextures.guiColorBonusMessageDissapearSpeed;
         // The enemy icon's bear shows frames 0 to 3 in a loop, moving one frame every 0.3333 s.
         // bearAnim needs at least four textures.
@@ -313,43 +307,43 @@ public class gameplayTextures : MonoBehaviour
             // Every frame outside the pause menu puts timeScale back to 1, which undoes the 0 that
             // pauseButtonRun sets.
             Time.timeScale = 1f;
-            GUI.DrawTexture(this.pauseButton, (Texture)this.goBackTex[2]);
-            GUI.DrawTexture(this.pauseButton, (Texture)this.goBackTex[this.stateOfGoBackButton]);
-            GUI.DrawTexture(this.circleForArrowsRect, (Texture)this.circleForArrows);
-            GUI.DrawTexture(this.polzunokRect, (Texture)this.polzunokTex);
-            GUI.DrawTexture(this.fireButton, (Texture)this.fireTex[this.stateOffireButton]);
+            GUI.DrawTexture(this.pauseButton, this.goBackTex[2]);
+            GUI.DrawTexture(this.pauseButton, this.goBackTex[this.stateOfGoBackButton]);
+            GUI.DrawTexture(this.circleForArrowsRect, this.circleForArrows);
+            GUI.DrawTexture(this.polzunokRect, this.polzunokTex);
+            GUI.DrawTexture(this.fireButton, this.fireTex[this.stateOffireButton]);
             // With no shots left, the ammo icon pulses: alpha is 0.7 + 0.3·sin(5t), so it swings
             // between 0.4 and 1.0 about every 1.26 s.
-            if ((long)GameController.countOfShots < 1L)
+            if (GameController.countOfShots < 1)
             {
                 float num = 5f * Time.time;
                 gameplayTextures.guiColorForReloadButton.a = 0.7f + 0.3f * Mathf.Sin(num);
                 GUI.color = gameplayTextures.guiColorForReloadButton;
-                GUI.DrawTexture(this.cartridgeRect, (Texture)this.texCircle);
-                GUI.DrawTexture(this.cartridgeRect, (Texture)this.ammo);
+                GUI.DrawTexture(this.cartridgeRect, this.texCircle);
+                GUI.DrawTexture(this.cartridgeRect, this.ammo);
                 GUI.color = Color.white;
             }
             else
             {
-                GUI.DrawTexture(this.cartridgeRect, (Texture)this.texCircle);
-                GUI.DrawTexture(this.cartridgeRect, (Texture)this.ammo);
+                GUI.DrawTexture(this.cartridgeRect, this.texCircle);
+                GUI.DrawTexture(this.cartridgeRect, this.ammo);
             }
-            GUI.DrawTexture(this.rectForBearAnim, (Texture)this.bearAnim[this.currentFrame]);
-            GUI.DrawTexture(this.forwardMoveButtonForTouch, (Texture)this.goTex[this.stateOfGoButton]);
-            GUI.DrawTexture(this.pauseButtonLeft, (Texture)this.pauseTex[this.stateOfpauseButton]);
-            GUI.DrawTexture(this.livesRect, (Texture)this.texCircle);
-            GUI.DrawTexture(this.livesRect, (Texture)this.liveInfo);
-            GUI.DrawTexture(this.cartridgesOnLevelRect, (Texture)this.texCircle);
-            GUI.DrawTexture(this.cartridgesOnLevelRect, (Texture)this.cartridge);
-            GUI.DrawTexture(this.ammoRect, (Texture)this.texCircle);
-            GUI.DrawTexture(this.ammoRect, (Texture)this.cartridge);
-            GUI.DrawTexture(this.enemyRect, (Texture)this.enemies);
+            GUI.DrawTexture(this.rectForBearAnim, this.bearAnim[this.currentFrame]);
+            GUI.DrawTexture(this.forwardMoveButtonForTouch, this.goTex[this.stateOfGoButton]);
+            GUI.DrawTexture(this.pauseButtonLeft, this.pauseTex[this.stateOfpauseButton]);
+            GUI.DrawTexture(this.livesRect, this.texCircle);
+            GUI.DrawTexture(this.livesRect, this.liveInfo);
+            GUI.DrawTexture(this.cartridgesOnLevelRect, this.texCircle);
+            GUI.DrawTexture(this.cartridgesOnLevelRect, this.cartridge);
+            GUI.DrawTexture(this.ammoRect, this.texCircle);
+            GUI.DrawTexture(this.ammoRect, this.cartridge);
+            GUI.DrawTexture(this.enemyRect, this.enemies);
             GUI.Box(this.ammoNumberRect, GameController.countOfholders.ToString(), this.playerController.StyleForBoxes);
             GUI.Box(this.cartridgeNumberRect, GameController.countOfShots.ToString(), this.playerController.StyleForBoxes);
             GUI.Box(this.enemyNumberRect, GameController.mansOnScene.ToString(), this.playerController.StyleForBoxes);
             GUI.Box(this.livesNumberRect, GameController.hunterAsses.ToString(), this.playerController.StyleForBoxes);
             GUI.Box(this.cartridgesOnLevelNumberRect, objectsForInstantiate.countHolders.ToString(), this.playerController.StyleForBoxes);
-            GUI.Box(this.levelNumber, LanguageManager.GetText("level") + " " + (object)GameController.level, this.playerController.StyleForLevel);
+            GUI.Box(this.levelNumber, LanguageManager.GetText("level") + " " + GameController.level, this.playerController.StyleForLevel);
             GUI.Box(this.scoreNumberRect, GameController.score.ToString(), this.playerController.StyleForBoxes);
             // These overlays use colours whose alpha FixedUpdate fades, so at alpha 0 they draw
             // nothing and need no flag to hide them.
@@ -451,9 +445,8 @@ public class gameplayTextures : MonoBehaviour
             this.connectionOnUiThread();
         if (callType == 2)
             this.showDoYouWantToExitDialogOnUiThread();
-        if (this.callType != 3)
-            return;
-        this.showLoadingProgressOnUiThread();
+        if (callType == 3)
+            this.showLoadingProgressOnUiThread();
     }
 
     private void showConnectionProgressOnUiThread()
@@ -461,15 +454,11 @@ public class gameplayTextures : MonoBehaviour
         AndroidJNIHelper.debug = true;
         AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
         if (androidJavaClass != null)
-            Debug.LogError((object)"Alright!");
+            Debug.LogError("Alright!");
         else
-            Debug.LogError((object)"Fucken shit!");
-        Debug.Log((object)"I'm running on the Java UI thread!");
-        androidJavaClass.CallStatic<int>("showMessageProgressDialog", new object[2]
-        {
-      (object) this.playerActivityContext,
-      (object) "Checking Internet Connection.."
-        });
+            Debug.LogError("Fucken shit!");
+        Debug.Log("I'm running on the Java UI thread!");
+        androidJavaClass.CallStatic<int>("showMessageProgressDialog", this.playerActivityContext, "Checking Internet Connection..");
         androidJavaClass.Dispose();
     }
 
@@ -478,15 +467,11 @@ public class gameplayTextures : MonoBehaviour
         AndroidJNIHelper.debug = true;
         AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
         if (androidJavaClass != null)
-            Debug.LogError((object)"Alright!");
+            Debug.LogError("Alright!");
         else
-            Debug.LogError((object)"Fucken shit!");
-        Debug.Log((object)"I'm running on the Java UI thread!");
-        androidJavaClass.CallStatic<int>("showMessageProgressDialog", new object[2]
-        {
-      (object) this.playerActivityContext,
-      (object) LanguageManager.GetText("loading")
-        });
+            Debug.LogError("Fucken shit!");
+        Debug.Log("I'm running on the Java UI thread!");
+        androidJavaClass.CallStatic<int>("showMessageProgressDialog", this.playerActivityContext, LanguageManager.GetText("loading"));
         androidJavaClass.Dispose();
     }
 
@@ -495,17 +480,14 @@ public class gameplayTextures : MonoBehaviour
         AndroidJNIHelper.debug = true;
         AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
         if (androidJavaClass != null)
-            Debug.LogError((object)"Alright!");
+            Debug.LogError("Alright!");
         else
-            Debug.LogError((object)"Fucken shit!");
-        Debug.Log((object)"I'm running on the Java UI thread!");
-        androidJavaClass.CallStatic<int>("showDoYouWantToExitDialog", new object[4]
-        {
-      (object) this.playerActivityContext,
-      (object) LanguageManager.GetText("wantToExit"),
-      (object) LanguageManager.GetText("yes"),
-      (object) LanguageManager.GetText("no")
-        });
+            Debug.LogError("Fucken shit!");
+        Debug.Log("I'm running on the Java UI thread!");
+        androidJavaClass.CallStatic<int>("showDoYouWantToExitDialog", this.playerActivityContext,
+                                         LanguageManager.GetText("wantToExit"),
+                                         LanguageManager.GetText("yes"),
+                                         LanguageManager.GetText("no"));
         androidJavaClass.Dispose();
     }
 
@@ -517,16 +499,16 @@ public class gameplayTextures : MonoBehaviour
     {
         Dictionary<string, string> parameters = new Dictionary<string, string>();
         parameters.Add("Level", GameController.level.ToString());
-        Debug.LogError((object)"Here we call logevent!!!!!!!!!!!");
+        Debug.LogError("Here we call logevent!!!!!!!!!!!");
         this.logEvent("Level#", parameters);
         AndroidJNIHelper.debug = true;
         AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
         if (androidJavaClass != null)
-            Debug.LogError((object)"Alright!");
+            Debug.LogError("Alright!");
         else
-            Debug.LogError((object)"Fucken shit!");
-        Debug.Log((object)"I'm running on the Java UI thread!");
-        androidJavaClass.CallStatic<int>("hideProgressDialog", new object[0]);
+            Debug.LogError("Fucken shit!");
+        Debug.Log("I'm running on the Java UI thread!");
+        androidJavaClass.CallStatic<int>("hideProgressDialog");
         androidJavaClass.Dispose();
     }
 
@@ -535,26 +517,23 @@ public class gameplayTextures : MonoBehaviour
         AndroidJNIHelper.debug = true;
         AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
         if (androidJavaClass != null)
-            Debug.LogError((object)"Alright!");
+            Debug.LogError("Alright!");
         else
-            Debug.LogError((object)"Fucken shit!");
-        Debug.Log((object)"I'm running on the Java UI thread!");
+            Debug.LogError("Fucken shit!");
+        Debug.Log("I'm running on the Java UI thread!");
         // The returned status is stored but not read in this class. The screenshot path and
         // GameController.bytes are passed so the native side can attach the image.
-        this.statusConnection = androidJavaClass.CallStatic<int>("checkConnectionAndShare", new object[11]
-        {
-      (object) this.playerActivityContext,
-      (object) LanguageManager.GetText("Internet"),
-      (object) LanguageManager.GetText("checkconnection"),
-      (object) LanguageManager.GetText("shareUsing"),
-      (object) LanguageManager.GetText("leaderboard"),
-      (object) LanguageManager.GetText("socialNetworks"),
-      (object) LanguageManager.GetText("share"),
-      (object) GameController.score,
-      (object) "Cool game! Can you beat my score?)",
-      (object) (Application.persistentDataPath + "/Screenshot.png"),
-      (object) GameController.bytes
-        });
+        this.statusConnection = androidJavaClass.CallStatic<int>("checkConnectionAndShare", this.playerActivityContext,
+                                                                 LanguageManager.GetText("Internet"),
+                                                                 LanguageManager.GetText("checkconnection"),
+                                                                 LanguageManager.GetText("shareUsing"),
+                                                                 LanguageManager.GetText("leaderboard"),
+                                                                 LanguageManager.GetText("socialNetworks"),
+                                                                 LanguageManager.GetText("share"),
+                                                                 GameController.score,
+                                                                 "Cool game! Can you beat my score?)",
+                                                                 Application.persistentDataPath + "/Screenshot.png",
+                                                                 GameController.bytes);
         androidJavaClass.Dispose();
     }
     private void shareScreenshotThread()
@@ -562,19 +541,16 @@ public class gameplayTextures : MonoBehaviour
         AndroidJNIHelper.debug = true;
         AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.gardero.dialogboxforunity.Dialog");
         if (androidJavaClass != null)
-            Debug.LogError((object)"Alright!");
+            Debug.LogError("Alright!");
         else
-            Debug.LogError((object)"Fucken shit!");
-        Debug.Log((object)"I'm running on the Java UI thread!");
-        androidJavaClass.CallStatic<int>("shareScreenshot", new object[6]
-        {
-      (object) this.playerActivityContext,
-      (object) LanguageManager.GetText("shareUsing"),
-      (object) LanguageManager.GetText("leaderboard"),
-      (object) LanguageManager.GetText("socialNetworks"),
-      (object) LanguageManager.GetText("share"),
-      (object) (Application.persistentDataPath + "/Screenshot.png")
-        });
+            Debug.LogError("Fucken shit!");
+        Debug.Log("I'm running on the Java UI thread!");
+        androidJavaClass.CallStatic<int>("shareScreenshot", this.playerActivityContext,
+                                         LanguageManager.GetText("shareUsing"),
+                                         LanguageManager.GetText("leaderboard"),
+                                         LanguageManager.GetText("socialNetworks"),
+                                         LanguageManager.GetText("share"),
+                                         Application.persistentDataPath + "/Screenshot.png");
         androidJavaClass.Dispose();
     }
 
@@ -608,9 +584,9 @@ public class gameplayTextures : MonoBehaviour
             NewControllerForFinishScene.isFingerInScreen = true;
             // A zero-direction 2D raycast from the touch's world point returns the collider under
             // the finger; buttons are found by tag.
-            Vector2 point = (Vector2)Camera.main.ScreenToWorldPoint((Vector3)touch.position);
+            Vector2 point = Camera.main.ScreenToWorldPoint(touch.position);
             RaycastHit2D raycastHit2D = Physics2D.Raycast(point, Vector2.zero);
-            if (raycastHit2D.collider != (Collider2D)null)
+            if (raycastHit2D.collider != null)
             {
                 if (raycastHit2D.collider.gameObject.CompareTag("PlayBtn"))
                 {
@@ -647,7 +623,7 @@ public class gameplayTextures : MonoBehaviour
 
     public void shareButtonRun()
     {
-        Debug.LogWarning((object)"Share cllick");
+        Debug.LogWarning("Share cllick");
         this.buttClick.Play();
         this.callType = 1;
         // The current activity is fetched again before posting, so the call goes to whichever
@@ -656,12 +632,12 @@ public class gameplayTextures : MonoBehaviour
         {
             this.playerActivityContext = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
         }
-        this.playerActivityContext.Call("runOnUiThread", (object)new AndroidJavaRunnable(this.runOnUiThread));
+        this.playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(this.runOnUiThread));
     }
 
     public void soundButtonRun()
     {
-        Debug.LogWarning((object)"Sound cllick");
+        Debug.LogWarning("Sound cllick");
         if (GameController.soundOn)
             AudioSource.PlayClipAtPoint(this.buttClick.clip, new Vector3(0.0f, 0.0f, 0.0f));
         this.buttClick.Play();
@@ -683,7 +659,7 @@ public class gameplayTextures : MonoBehaviour
         {
             this.playerActivityContext = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
         }
-        this.playerActivityContext.Call("runOnUiThread", (object)new AndroidJavaRunnable(this.runOnUiThread));
+        this.playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(this.runOnUiThread));
         this.buttClick.Play();
         SaveLoad.savedGame.soundOn = GameController.soundOn;
         SaveLoad.Save();
@@ -695,19 +671,19 @@ public class gameplayTextures : MonoBehaviour
 
     public void askIfSureToExit()
     {
-        Debug.LogWarning((object)"ask if sure to exit");
+        Debug.LogWarning("ask if sure to exit");
         this.callType = 2;
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
             this.playerActivityContext = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
         }
-        this.playerActivityContext.Call("runOnUiThread", (object)new AndroidJavaRunnable(this.runOnUiThread));
+        this.playerActivityContext.Call("runOnUiThread", new AndroidJavaRunnable(this.runOnUiThread));
         this.buttClick.Play();
     }
 
     public void continueButtRun()
     {
-        Debug.LogWarning((object)"Continue cllick");
+        Debug.LogWarning("Continue cllick");
         this.buttClick.Play();
         // Both branches clear the pause flag, so resuming does not depend on whether the gunman is
         // on his feet.
@@ -814,7 +790,7 @@ public class gameplayTextures : MonoBehaviour
                         // Stores the shot count from before this press so other code can compare
                         // it with the count after the shot.
                         this.beforeCountShot = GameController.countOfShots;
-                        if ((long)GameController.countOfShots < 1L)
+                        if (GameController.countOfShots < 1)
                         {
                             gameplayTextures.guiColorForReloadMessage.a = 1f;
                             gameplayTextures.reloadMessage = LanguageManager.GetText("noHolders");
@@ -863,7 +839,7 @@ public class gameplayTextures : MonoBehaviour
         Vector2 textSize = this.styleForScores.CalcSize(content);
         // Starting at size 100, the font shrinks by 5 while a six-digit sample is taller or wider
         // than the box; it stops once both dimensions fit.
-        while ((double)textSize.y > (double)scoresHeight || (double)textSize.x > (double)scoresWidth)
+        while (textSize.y > scoresHeight || textSize.x > scoresWidth)
         {
             this.styleForScores.fontSize -= 5;
             textSize = this.styleForScores.CalcSize(content);
@@ -884,18 +860,18 @@ public class gameplayTextures : MonoBehaviour
     /// </summary>
     public void logEvent(string eventId, Dictionary<string, string> parameters)
     {
-        using (AndroidJavaObject androidJavaObject = new AndroidJavaObject("java.util.HashMap", (object[])new object[0]))
+        using (AndroidJavaObject androidJavaObject = new AndroidJavaObject("java.util.HashMap"))
         {
             IntPtr methodId = AndroidJNIHelper.GetMethodID(androidJavaObject.GetRawClass(), "put", "(Ljava/lang/Object;Ljava/lang/Object;)Ljava/lang/Object;");
             object[] args = new object[2];
             foreach (KeyValuePair<string, string> keyValuePair in parameters)
             {
-                using (AndroidJavaObject keyObject = new AndroidJavaObject("java.lang.String", (object)keyValuePair.Key))
+                using (AndroidJavaObject keyObject = new AndroidJavaObject("java.lang.String", keyValuePair.Key))
                 {
-                    using (AndroidJavaObject valueObject = new AndroidJavaObject("java.lang.String", (object)keyValuePair.Value))
+                    using (AndroidJavaObject valueObject = new AndroidJavaObject("java.lang.String", keyValuePair.Value))
                     {
-                        args[0] = (object)keyObject;
-                        args[1] = (object)valueObject;
+                        args[0] = keyObject;
+                        args[1] = valueObject;
                         AndroidJNI.CallObjectMethod(androidJavaObject.GetRawObject(), methodId, AndroidJNIHelper.CreateJNIArgArray(args));
                     }
                 }
@@ -903,11 +879,11 @@ public class gameplayTextures : MonoBehaviour
             AndroidJNIHelper.debug = true;
             AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.flurry.android.FlurryAgent");
             if (androidJavaClass != null)
-                Debug.LogError((object)"Attempt to call logEvent from plugin");
+                Debug.LogError("Attempt to call logEvent from plugin");
             else
-                Debug.LogError((object)"Fucken shit!");
-            Debug.Log((object)"level event");
-            androidJavaClass.CallStatic("logEvent", (object)eventId, (object)androidJavaObject);
+                Debug.LogError("Fucken shit!");
+            Debug.Log("level event");
+            androidJavaClass.CallStatic("logEvent", eventId, androidJavaObject);
             androidJavaClass.Dispose();
         }
     }

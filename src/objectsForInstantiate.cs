@@ -618,7 +618,7 @@ public class objectsForInstantiate : MonoBehaviour {
 			
 			// Each man spawns exactly on a plant position; the Vector2 converts back to a Vector3
 			// with z = 0.
-			Instantiate(Man, (Vector2)petitePlantsPositions[j], orientation);
+			Instantiate(Man, petitePlantsPositions[j], orientation);
 			
 			i++;
 			j++;
@@ -640,7 +640,7 @@ public class objectsForInstantiate : MonoBehaviour {
 				j = 0;
 			}
 			
-			Instantiate(Man, (Vector2)bigPlantsPositions[j], orientation);
+			Instantiate(Man, bigPlantsPositions[j], orientation);
 			
 			i++;
 			j++;
