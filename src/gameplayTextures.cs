@@ -316,8 +316,7 @@ public class gameplayTextures : MonoBehaviour
             // between 0.4 and 1.0 about every 1.26 s.
             if (GameController.countOfShots < 1)
             {
-                float num = 5f * Time.time;
-                gameplayTextures.guiColorForReloadButton.a = 0.7f + 0.3f * Mathf.Sin(num);
+                gameplayTextures.guiColorForReloadButton.a = 0.7f + 0.3f * Mathf.Sin(5f * Time.time);
                 GUI.color = gameplayTextures.guiColorForReloadButton;
                 GUI.DrawTexture(this.cartridgeRect, this.texCircle);
                 GUI.DrawTexture(this.cartridgeRect, this.ammo);
@@ -602,10 +601,10 @@ public class gameplayTextures : MonoBehaviour
                 }
                 else if (raycastHit2D.collider.gameObject.CompareTag("SoundBtn"))
                 {
-                    SpriteRenderer component = raycastHit2D.collider.gameObject.GetComponent<SpriteRenderer>();
+                    SpriteRenderer soundSprite = raycastHit2D.collider.gameObject.GetComponent<SpriteRenderer>();
                     // Negating sortingOrder swaps which of the overlapping sound sprites is drawn
                     // on top, toggling the on/off icon.
-                    component.sortingOrder = component.sortingOrder * -1;
+                    soundSprite.sortingOrder = soundSprite.sortingOrder * -1;
                     // The click is played only when sound was on before the toggle, so switching
                     // sound off still gives feedback. This path does not save the setting;
                     // soundButtonRun does.
@@ -704,17 +703,17 @@ public class gameplayTextures : MonoBehaviour
 
     private void forwardButtonGUI()
     {
-        bool flag = false;
+        bool isExistTouch = false;
         for (int index = 0; index < Input.touchCount; ++index)
         {
             if (this.isHitRect(Input.touches[index].position, this.forwardMoveButtonForTouch))
             {
                 this.canForwardMove = true;
-                flag = true;
+                isExistTouch = true;
                 index = Input.touchCount;
             }
         }
-        if (!flag)
+        if (!isExistTouch)
             this.canForwardMove = false;
         if (this.canForwardMove)
             this.stateOfGoButton = 1;
@@ -728,17 +727,17 @@ public class gameplayTextures : MonoBehaviour
     /// </summary>
     private void backwardButtonGUI()
     {
-        bool flag = false;
+        bool isExistTouch = false;
         for (int index = 0; index < Input.touchCount; ++index)
         {
             if (this.isHitRect(Input.touches[index].position, this.pauseButton))
             {
                 this.canBackwardMove = true;
-                flag = true;
+                isExistTouch = true;
                 index = Input.touchCount;
             }
         }
-        if (!flag)
+        if (!isExistTouch)
             this.canBackwardMove = false;
         if (this.canBackwardMove)
             this.stateOfGoBackButton = 1;
@@ -752,18 +751,18 @@ public class gameplayTextures : MonoBehaviour
     /// </summary>
     private void pauseButtonGUI()
     {
-        bool flag = false;
+        bool isExistTouch = false;
         for (int index = 0; index < Input.touchCount; ++index)
         {
             if (this.isHitRect(Input.touches[index].position, this.pauseButtonLeft))
             {
                 gameplayTextures.pauseButtonPressed = true;
-                flag = true;
+                isExistTouch = true;
                 this.buttClick.Play();
                 index = Input.touchCount;
             }
         }
-        if (!flag)
+        if (!isExistTouch)
             gameplayTextures.pauseButtonPressed = false;
         if (gameplayTextures.pauseButtonPressed)
             this.stateOfpauseButton = 1;
@@ -778,7 +777,7 @@ public class gameplayTextures : MonoBehaviour
     /// </summary>
     private void fireButtonGUI()
     {
-        bool flag = false;
+        bool isExistTouch = false;
         if (!this.anim.GetBool("isShot"))
         {
             for (int index = 0; index < Input.touchCount; ++index)
@@ -806,12 +805,12 @@ public class gameplayTextures : MonoBehaviour
                         }
                     }
                     this.isExistTouchFire = true;
-                    flag = true;
+                    isExistTouch = true;
                     index = Input.touchCount;
                 }
             }
         }
-        if (!flag)
+        if (!isExistTouch)
             this.isExistTouchFire = false;
         if (this.isExistTouchFire)
             this.stateOffireButton = 1;
@@ -860,9 +859,9 @@ public class gameplayTextures : MonoBehaviour
     /// </summary>
     public void logEvent(string eventId, Dictionary<string, string> parameters)
     {
-        using (AndroidJavaObject androidJavaObject = new AndroidJavaObject("java.util.HashMap"))
+        using (AndroidJavaObject hashMap = new AndroidJavaObject("java.util.HashMap"))
         {
-            IntPtr methodId = AndroidJNIHelper.GetMethodID(androidJavaObject.GetRawClass(), "put", "(Ljava/lang/Object;Ljava/lang/Object;)Ljava/lang/Object;");
+            IntPtr methodId = AndroidJNIHelper.GetMethodID(hashMap.GetRawClass(), "put", "(Ljava/lang/Object;Ljava/lang/Object;)Ljava/lang/Object;");
             object[] args = new object[2];
             foreach (KeyValuePair<string, string> keyValuePair in parameters)
             {
@@ -872,7 +871,7 @@ public class gameplayTextures : MonoBehaviour
                     {
                         args[0] = keyObject;
                         args[1] = valueObject;
-                        AndroidJNI.CallObjectMethod(androidJavaObject.GetRawObject(), methodId, AndroidJNIHelper.CreateJNIArgArray(args));
+                        AndroidJNI.CallObjectMethod(hashMap.GetRawObject(), methodId, AndroidJNIHelper.CreateJNIArgArray(args));
                     }
                 }
             }
@@ -883,7 +882,7 @@ public class gameplayTextures : MonoBehaviour
             else
                 Debug.LogError("Fucken shit!");
             Debug.Log("level event");
-            androidJavaClass.CallStatic("logEvent", eventId, androidJavaObject);
+            androidJavaClass.CallStatic("logEvent", eventId, hashMap);
             androidJavaClass.Dispose();
         }
     }
